@@ -289,12 +289,10 @@ public class mapCreator : MonoBehaviour
 
 
 
-        // Int Random.Range excludes 4, so here is 1 to 3 and tileBlank is 1 to 3; the tileBlank ==
-        // 4 branch is never reached.
         int here = UnityEngine.Random.Range(1, 4); //the amount of tiles surrounding the true here are generated.
         for (int i = 0; i < here; i++)
         {
-            int tileBlank = UnityEngine.Random.Range(1, 4);//used to check where exactly these other tiles should be in correlation with the true. 
+            int tileBlank = UnityEngine.Random.Range(1, 5);//used to check where exactly these other tiles should be in correlation with the true. 
 
             //attempting to ensure the tiles do not go out of bounds.
             if (y < 0)

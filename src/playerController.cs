@@ -409,9 +409,7 @@ public class playerController : MonoBehaviour
             }
 
             healthBar.transform.localScale = new Vector3((health / 5), 0.15f, 0);
-            // stamina is an int, so stamina / 25 is integer division: 99 stamina gives a width of
-            // 3, not 3.96.
-            staminaBar.transform.localScale = new Vector3(stamina / 25, 0.15f, 0);
+            staminaBar.transform.localScale = new Vector3(stamina / 25f, 0.15f, 0);
             if (mapCreator.bossSpawned && !pause)
             {
                 bossHealthBar.SetActive(true);
