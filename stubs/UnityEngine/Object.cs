@@ -100,7 +100,12 @@ namespace UnityEngine
         public Vector3 position
         {
             get => worldPosition;
-            set => Shift(value.x - worldPosition.x, value.y - worldPosition.y, value.z - worldPosition.z);
+            set
+            {
+                Vector3 shift = new Vector3(value.x - worldPosition.x, value.y - worldPosition.y, value.z - worldPosition.z);
+                worldPosition = value;
+                foreach (Transform child in children) child.Translate(shift);
+            }
         }
 
         public Transform parent
@@ -114,13 +119,11 @@ namespace UnityEngine
             }
         }
 
-        void Shift(float x, float y, float z)
+        public void Translate(Vector3 translation)
         {
-            worldPosition = new Vector3(worldPosition.x + x, worldPosition.y + y, worldPosition.z + z);
-            foreach (Transform child in children) child.Shift(x, y, z);
+            position = new Vector3(worldPosition.x + translation.x, worldPosition.y + translation.y, worldPosition.z + translation.z);
         }
 
-        public void Translate(Vector3 translation) => Shift(translation.x, translation.y, translation.z);
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
     }
 }
