@@ -21,7 +21,6 @@ namespace UnityEngine
 
     public enum RigidbodyConstraints2D
     {
-        None = 0,
         FreezeAll = 7
     }
 

@@ -44,17 +44,10 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion();
     }
 
+    /// <summary>Nothing is drawn, so a button's rectangle isn't kept.</summary>
     public struct Rect
     {
-        public float x, y, width, height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public static class Mathf
