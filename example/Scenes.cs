@@ -41,6 +41,7 @@ public static class Scenes
         new GameObject("minimapImage").AddComponent<RawImage>();
         new GameObject("healthPic").AddComponent<Image>();
         foreach (string text in new[] { "potionText", "scoreText", "levelText", "paused" }) new GameObject(text).AddComponent<Text>();
+        GameObject.Find("paused").GetComponent<Text>().text = "Paused";
 
         GameObject coin = Prefab("coin", "coin", true);
         coin.AddComponent<coinScript>().coin = coin;
