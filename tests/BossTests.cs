@@ -14,7 +14,7 @@ public class BossTests
         Start();
         Run("key b", "wait 110");
         GameObject tombstone = Named("Tombstone(Clone)");
-        Put(Player, tombstone.transform.position.x, tombstone.transform.position.y);
+        Put(Player.gameObject, tombstone.transform);
         Run("wait 1");
         Until(() => Named("Tombstone(Clone)") == null, 300);
         Run("wait 1");
@@ -23,7 +23,7 @@ public class BossTests
 
     static void Hit(bossScript boss)
     {
-        Put(Player, boss.transform.position.x - 0.75f, boss.transform.position.y - 0.05f);
+        Put(Player.gameObject, boss, -0.75f, -0.05f);
         Run("key space");
     }
 

@@ -53,7 +53,7 @@ public class LevelTests
     public void StairsBuildTheNextLevel()
     {
         playerController player = Start();
-        Put(player, Tagged("stairs")[0].transform.position.x, Tagged("stairs")[0].transform.position.y);
+        Put(player.gameObject, Tagged("stairs")[0].transform);
         Run("wait 1");
         Run("wait 3");
         Assert.Equal(2, Map.level);

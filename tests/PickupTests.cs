@@ -9,7 +9,7 @@ public class PickupTests
     static GameObject OpenChest(playerController player)
     {
         GameObject chest = Tagged("chest")[0];
-        Put(player, chest.transform.position.x, chest.transform.position.y);
+        Put(player.gameObject, chest.transform);
         Run("wait 1");
         Put(player, 0.8f, 0.8f);
         return chest;
@@ -26,7 +26,7 @@ public class PickupTests
         Assert.All(Tagged("coin").Concat(Tagged("potion")), o => Assert.InRange(o.transform.position.x - chest.transform.position.x, -0.6f, 0.6f));
         int loot = Tagged("coin").Length + Tagged("potion").Length;
         Run("wait 1");
-        Put(player, chest.transform.position.x, chest.transform.position.y);
+        Put(player.gameObject, chest.transform);
         Run("wait 2");
         Assert.Equal(loot, Tagged("coin").Length + player.score / 5 + Tagged("potion").Length + player.potions);
     }
@@ -38,7 +38,7 @@ public class PickupTests
         OpenChest(player);
         Run("wait 1");
         GameObject[] coins = Tagged("coin");
-        Put(player, coins[0].transform.position.x, coins[0].transform.position.y);
+        Put(player.gameObject, coins[0].transform);
         Run("wait 2");
         int taken = coins.Length - Tagged("coin").Length;
         Assert.DoesNotContain(coins[0], Tagged("coin"));
@@ -55,7 +55,7 @@ public class PickupTests
         Run("wait 1");
         foreach (GameObject potion in Tagged("potion"))
         {
-            Put(player, potion.transform.position.x, potion.transform.position.y);
+            Put(player.gameObject, potion.transform);
             Run("wait 1");
         }
         Assert.Empty(Tagged("potion"));

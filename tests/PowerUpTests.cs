@@ -12,7 +12,7 @@ public class PowerUpTests
         for (int level = 1; Named(ball + "(Clone)") == null && level < 10; level++) Run("key n", "wait 15");
         GameObject found = Named(ball + "(Clone)");
         Run("key h", "wait 100");
-        Put(Player, found.transform.position.x, found.transform.position.y);
+        Put(Player.gameObject, found.transform);
         Run("wait 1");
         Assert.False(found.activeSelf);
         return found;

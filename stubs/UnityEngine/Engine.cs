@@ -117,8 +117,10 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours(bool started)
         {
-            return Objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled && b.started == started).ToList();
+            return Live<MonoBehaviour>().Where(b => b.enabled && b.started == started).ToList();
         }
+
+        static IEnumerable<T> Live<T>() => Objects.SelectMany(o => o.components).OfType<T>();
 
         static void Broadcast(string message)
         {
@@ -219,13 +221,9 @@ namespace UnityEngine
         /// <summary>Each body moves by its velocity, unless frozen, and is slowed by its drag; mass is 1.</summary>
         static void Move()
         {
-            foreach (Rigidbody2D body in Objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D body in Live<Rigidbody2D>().ToList())
             {
-                Vector3 p = body.transform.position;
-                if (body.constraints != RigidbodyConstraints2D.FreezeAll)
-                {
-                    body.transform.position = new Vector3(p.x + body.velocity.x * FrameTime, p.y + body.velocity.y * FrameTime, p.z);
-                }
+                if (body.constraints != RigidbodyConstraints2D.FreezeAll) body.transform.Translate(body.velocity * FrameTime);
                 body.velocity = body.velocity * (1 / (1 + body.drag * FrameTime));
             }
         }
@@ -233,7 +231,7 @@ namespace UnityEngine
         /// <summary>Sends the enter messages once for each pair of boxes that begin to overlap.</summary>
         static void Contacts()
         {
-            List<BoxCollider2D> boxes = Objects.SelectMany(o => o.components).OfType<BoxCollider2D>().Where(b => b.enabled).ToList();
+            List<BoxCollider2D> boxes = Live<BoxCollider2D>().Where(b => b.enabled).ToList();
             HashSet<(int, int)> now = new HashSet<(int, int)>();
             for (int i = 0; i < boxes.Count; i++)
             {
