@@ -22,6 +22,7 @@ public class bossScript : MonoBehaviour
 	private float playerPosY;
 	private Vector2 moveDirection;
 	private Vector2 vel;
+	private bool wasPaused; //whether the last step was paused
 
 	[Space(30)]
 	[Header ("Game Objects")]
@@ -73,10 +74,11 @@ public class bossScript : MonoBehaviour
 		playerController.bossHealth = health;
 
 		if (playerController.pause == false) {
-			if (Input.GetKeyDown ("escape")) {
+			if (wasPaused) {
 				// Restores the velocity saved while paused, then clears the saved value.
 				rb.velocity = vel;
 				vel = new Vector2 (0f, 0f);
+				wasPaused = false;
 			}
 
 			//Will not do anything if map is being re-generated
@@ -89,6 +91,8 @@ public class bossScript : MonoBehaviour
 					mapCreator.bossSpawned = false;
 					playerController.win = true; //tells the game that it is a victorious level, thus more powerful enemies with spawn
 					Destroy (boss); //this
+					enabled = false; //Destroy waits for the frame's end: no more steps, rewards or attacks
+					return;
 				}
 
                 //Simple enemy following AI
@@ -229,7 +233,10 @@ public class bossScript : MonoBehaviour
 
 		} else {
             //Pause portion of the script.
-			vel = rb.velocity;
+			if (wasPaused == false) { //saved on the first paused step only, before it is zeroed
+				vel = rb.velocity;
+				wasPaused = true;
+			}
 			rb.velocity = new Vector2 (0f, 0f);
 		}
 	}

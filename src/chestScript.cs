@@ -39,9 +39,10 @@ public class chestScript : MonoBehaviour
 			animator.SetBool ("open", true);
 			// Animation is set on every touch, but loot is only spawned the first time.
 			if(open == false){
-				// Bound is 1 to 5 divided by difficulty/2, for example 2 to 10 coins at difficulty
-				// 1.
-				for (int i = 0; i < Random.Range(1f, 5f) / difficulty; i ++) {
+				// Bound is 1 to 5 divided by difficulty/2, drawn once, for example 2 to 10 coins at
+				// difficulty 1.
+				float coins = Random.Range(1f, 5f) / difficulty;
+				for (int i = 0; i < coins; i ++) {
 					Instantiate (coin, new Vector2 (transform.position.x + Random.Range (-0.6f, 0.6f), transform.position.y + Random.Range (-0.6f, 0.6f)), Quaternion.identity);
 				}
 				// Start is 0 up to diff minus 1, so higher difficulty gives fewer potions, from 2

@@ -22,6 +22,7 @@ public class fireballScript : MonoBehaviour
 	private float playerPosY;
 	private Vector2 moveDirection;
 	private Vector2 vel;
+	private bool wasPaused; //whether the last step was paused
 
 	[Space(30)]
 	[Header ("Game Objects")]
@@ -62,19 +63,21 @@ public class fireballScript : MonoBehaviour
 		transform.position = new Vector2 (Mathf.Clamp (transform.position.x, 0.8f, (mapCreator.size - (0.2f * mapCreator.size)) - 1.6f), Mathf.Clamp (transform.position.y, 0.8f, (mapCreator.size - (0.2f * mapCreator.size)) - 1.6f));
 
 		if (playerController.pause == false) {
-			if (Input.GetKeyDown ("escape")) {
+			if (wasPaused) {
 				// Restores the velocity saved while paused, then clears the saved value.
 				rb.velocity = vel;
 				vel = new Vector2 (0f, 0f);
+				wasPaused = false;
 			}
 
 			if (mapCreator.doingSetup == false) {
 				//Dies if health is 0 - player is rewarded 5 points.
 				if (health <= 0) {
 					playerController.score = playerController.score + 5;
-					// Score is added before Destroy, which only takes effect at the end of the
-					// frame.
+					// Destroy only takes effect at the end of the frame, so the script stops here
+					// to count the kill once.
 					Destroy (fireball);
+					enabled = false;
 				}
 
 				//Simple AI - enemy will follow the player if player is in range
@@ -113,7 +116,10 @@ public class fireballScript : MonoBehaviour
 			}
 		} else {
 			//Pause portion of the script.
-			vel = rb.velocity;
+			if (wasPaused == false) { //saved on the first paused step only, before it is zeroed
+				vel = rb.velocity;
+				wasPaused = true;
+			}
 			rb.velocity = new Vector2 (0f, 0f);
 		}
 	}

@@ -598,8 +598,8 @@ public class mapCreator : MonoBehaviour
 
             int randX = UnityEngine.Random.Range(1, mapX - 1);
             int randY = UnityEngine.Random.Range(1, mapY - 1);
-            // Enemies are placed only on cells not yet marked, and do not mark them, so two
-            // skeletons can share a cell.
+            // Enemies are placed only on cells not yet marked, and mark them, so each skeleton
+            // stands on a floor tile of its own.
             if (!taken[randX, randY])
             {
                 if (randX == 1 && randY == 1)//becomes 3 as to not appear beside the overhang
@@ -607,6 +607,7 @@ public class mapCreator : MonoBehaviour
                     randX = 3;
                     randY = 3;
                 }
+                taken[randX, randY] = true;
 
                 foreach (var w in mapW)
                 {
@@ -661,6 +662,7 @@ public class mapCreator : MonoBehaviour
                         randX = 3;
                         randY = 3;
                     }
+                    taken[randX, randY] = true;
                     foreach (var w in mapW)
                     {
                         foreach (var h in mapH)
@@ -686,6 +688,7 @@ public class mapCreator : MonoBehaviour
                         randX = 3;
                         randY = 3;
                     }
+                    taken[randX, randY] = true;
                     foreach (var w in mapW)
                     {
                         foreach (var h in mapH)
@@ -711,6 +714,7 @@ public class mapCreator : MonoBehaviour
                         randX = 3;
                         randY = 3;
                     }
+                    taken[randX, randY] = true;
                     foreach (var w in mapW)
                     {
                         foreach (var h in mapH)

@@ -86,6 +86,7 @@ public class playerController : MonoBehaviour
     public bool speedboost; //state of having speedboost
     private bool toBoss; //used to ensure code to take player to boss floor only runs once
     private Vector2 vel; //vel that is saved when pausing
+    private bool spaceHeld, fireHeld; //whether space and Fire1 were held on the last step
 
     //Other
     public Text paused; //paused text
@@ -380,7 +381,7 @@ public class playerController : MonoBehaviour
                 // low.
                 if ((Input.GetKey("space") || Input.GetButton("Fire1")) && stamina > 20)
                 {
-                    if (Input.GetKeyDown("space") || Input.GetButtonDown("Fire1"))
+                    if ((Input.GetKey("space") && !spaceHeld) || (Input.GetButton("Fire1") && !fireHeld))
                     {
                         stamina -= 25;
                     }
@@ -416,6 +417,8 @@ public class playerController : MonoBehaviour
                 bossHealthBar.transform.localScale = new Vector3((bossHealth / 5), 0.4f, 0);
             }
         }
+        spaceHeld = Input.GetKey("space");
+        fireHeld = Input.GetButton("Fire1");
     }
 
     private void OnTriggerEnter2D(Collider2D other)

@@ -38,6 +38,7 @@ public class skeletonScript : MonoBehaviour
     private Vector2 moveDirection;
     private Vector2 knockBack; //force to move the skeleton when hurt
     private Vector2 vel; //vel that is saved when pausing
+    private bool wasPaused; //whether the last step was paused
 
     // Use this for initialization
     void Start()
@@ -65,10 +66,11 @@ public class skeletonScript : MonoBehaviour
         if (!playerController.pause)
         {
             // Restores the velocity that was saved while the game was paused.
-            if (Input.GetKeyDown("escape")) //unpausing
+            if (wasPaused) //unpausing
             {
                 rb.velocity = vel;
                 vel = new Vector2(0, 0);
+                wasPaused = false;
             }
 
             if (!mapCreator.doingSetup)
@@ -88,6 +90,7 @@ public class skeletonScript : MonoBehaviour
                         Instantiate(potion, new Vector2(transform.position.x, transform.position.y), Quaternion.identity);
                     }
                     Destroy(skeleton);
+                    enabled = false; //Destroy waits for the frame's end, so no more steps count the kill again
                 }
 
                 playerPosX = player.transform.position.x;
@@ -144,7 +147,11 @@ public class skeletonScript : MonoBehaviour
         }
         else //pausing logic
         {
-            vel = rb.velocity;
+            if (!wasPaused) //saved on the first paused step only, before it is zeroed
+            {
+                vel = rb.velocity;
+                wasPaused = true;
+            }
             rb.velocity = new Vector2(0, 0);
         }
 

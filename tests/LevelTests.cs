@@ -68,6 +68,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void SkeletonsAndPowerUpsStandOnFloor()
+    {
+        Start("Easy", seed: 4, wait: 20);
+        for (int level = 2; level <= 4; level++)
+        {
+            Run("key n", "wait 16");
+            Assert.All(Tagged("Enemy").Concat(Tagged("powerUp")), thing => Assert.Contains(Tagged("floor"),
+                floor => (floor.transform.position.x, floor.transform.position.y) == (thing.transform.position.x, thing.transform.position.y)));
+        }
+        Assert.NotEmpty(Tagged("powerUp"));
+    }
+
+    [Fact]
     public void CheatsRaiseHealthAndStaminaAndSkipLevelsOncePerPress()
     {
         playerController player = Start();
