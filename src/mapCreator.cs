@@ -101,7 +101,7 @@ public class mapCreator : MonoBehaviour
         // scene instance here.
         player = GameObject.Find("Player(Clone)");
 
-        minimap = GameObject.Find("minimapImage").GetComponent<RawImage>(); ;
+        minimap = GameObject.Find("minimapImage").GetComponent<RawImage>();
 
         playerController = player.GetComponent<playerController>();
         mM = temp.GetComponent<menuManager>();
