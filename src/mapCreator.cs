@@ -44,12 +44,12 @@ public class mapCreator : MonoBehaviour
     //"In unity, you need to declare variables such and game objects and components in order to access them" Declare variables of the type and then drag the component/gameobject into the component slot.
     [Space(30)]
     [Header("Game Objects")]
-    public GameObject purpleBall; //the purple ball, gives two more rolls
-    public GameObject yellowBall; //the yellow ball, gives more health
+    public GameObject purpleBall; //the purple ball, gives a bigger sword
+    public GameObject yellowBall; //the yellow ball, gives a speed boost
     public GameObject tombstone; //the tombstone for spawning bosses
     public GameObject skeleton; //the skeleton object no. 1
     public GameObject skelBoss; //the skeleton boss object
-    public GameObject blueBall; //the blue ball, gives a higher jump
+    public GameObject blueBall; //the blue ball, lets the player walk through walls
 
     public GameObject mapTile; //the floor of the map
     public GameObject stairs; //the stairs used to get to the next level

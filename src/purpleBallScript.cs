@@ -25,8 +25,8 @@ public class purpleBallScript : MonoBehaviour
         GameObject gM = GameObject.Find("gameManager");
         mapCreator = gM.GetComponent<mapCreator>();
 
-        // Power-up length shrinks with difficulty; int division by an int difficulty truncates,
-        // e.g. 10 / 3 gives 3 seconds.
+        // Power-up length shrinks with difficulty; difficulty is a float, so 10 / 1.5 gives about
+        // 6.7 seconds.
         x = 10 / mapCreator.difficulty; //change time in relation to difficulty
     }
 
